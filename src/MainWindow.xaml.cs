@@ -236,15 +236,18 @@ namespace SimpleCoach
                     }
             }
             var syns = new List<string>();
-            // Entries are comma separated and trimmed, for example "A, B" gives "A" and "B".
+            // Entries are comma separated and trimmed, for example "A, B" gives "A" and "B"; empty
+            // entries are skipped, so an empty field gives an empty list.
             foreach (var item in SynergiesTB.Text.Split(','))
             {
-                syns.Add(item.Trim());
+                if (item.Trim().Length > 0)
+                    syns.Add(item.Trim());
             }
             var counters = new List<string>();
             foreach (var item in CountersTB.Text.Split(','))
             {
-                counters.Add(item.Trim());
+                if (item.Trim().Length > 0)
+                    counters.Add(item.Trim());
             }
             database.AddOrUpdateChampion(name, new ChampionData()
             {
